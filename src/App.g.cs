@@ -1,0 +1,14 @@
+// As the Silverlight build would generate it from App.xaml.
+using System;
+using System.Windows;
+
+namespace SilverlightApplication1
+{
+    public partial class App
+    {
+        public void InitializeComponent()
+        {
+            Application.LoadComponent(this, new Uri("/SilverlightApplication1;component/App.xaml", UriKind.Relative));
+        }
+    }
+}
