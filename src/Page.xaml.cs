@@ -18,24 +18,24 @@ namespace SilverlightApplication1
             InitializeComponent();
 
             // Automatic columns are off, so only the Name column added here is shown.
-            var ts1 = new GridViewTableDefinition {AutoGenerateFieldDescriptors = false};
-            ts1.FieldDescriptors.Add(new GridViewDataColumn { HeaderText = "Name", DataMemberBinding = new System.Windows.Data.Binding("Name") });
+            var modelTable = new GridViewTableDefinition {AutoGenerateFieldDescriptors = false};
+            modelTable.FieldDescriptors.Add(new GridViewDataColumn { HeaderText = "Name", DataMemberBinding = new System.Windows.Data.Binding("Name") });
             // PropertyRelation names the property read on each parent row, so "Models" must match
             // the Car property exactly or no child rows appear.
-            ts1.Relation = new PropertyRelation("Models");
-            RadGridView1.TableDefinition.ChildTableDefinitions.Add(ts1);
+            modelTable.Relation = new PropertyRelation("Models");
+            RadGridView1.TableDefinition.ChildTableDefinitions.Add(modelTable);
 
-            var ts2 = new GridViewTableDefinition { AutoGenerateFieldDescriptors = false };
-            ts2.FieldDescriptors.Add(new GridViewDataColumn { HeaderText = "Engine", DataMemberBinding = new System.Windows.Data.Binding("Name") });
-            ts2.Relation = new PropertyRelation("Engines");
+            var engineTable = new GridViewTableDefinition { AutoGenerateFieldDescriptors = false };
+            engineTable.FieldDescriptors.Add(new GridViewDataColumn { HeaderText = "Engine", DataMemberBinding = new System.Windows.Data.Binding("Name") });
+            engineTable.Relation = new PropertyRelation("Engines");
             // Engines and colors are both children of the model table, so each model row expands
             // to two sibling child tables.
-            ts1.ChildTableDefinitions.Add(ts2);
+            modelTable.ChildTableDefinitions.Add(engineTable);
 
-            var ts3 = new GridViewTableDefinition { AutoGenerateFieldDescriptors = false };
-            ts3.FieldDescriptors.Add(new GridViewDataColumn { HeaderText = "Color", DataMemberBinding = new System.Windows.Data.Binding("Name") });
-            ts3.Relation = new PropertyRelation("Colors");
-            ts1.ChildTableDefinitions.Add(ts3);
+            var colorTable = new GridViewTableDefinition { AutoGenerateFieldDescriptors = false };
+            colorTable.FieldDescriptors.Add(new GridViewDataColumn { HeaderText = "Color", DataMemberBinding = new System.Windows.Data.Binding("Name") });
+            colorTable.Relation = new PropertyRelation("Colors");
+            modelTable.ChildTableDefinitions.Add(colorTable);
 
             // The sample data is lazy LINQ, so each enumeration of Models, Engines or Colors
             // builds fresh objects; three items at each level gives 3 cars, 9 models, 27 engines
